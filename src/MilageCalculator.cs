@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MilageCalculator : MonoBehaviour {
+	
+	private Vector3 previousPosition;
+	private float milage;
+	private float totalDistance;
+	public Text text;
+	// Use this for initialization
+	void Start () {
+		previousPosition = transform.position;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		float distance = Vector3.Distance(previousPosition, transform.position);
+		// Speed in units per second; below 0.7 it counts as standing still.
+		milage = distance / Time.deltaTime;
+		if(milage > 0.7f)
+			totalDistance = totalDistance + milage/3000;
+		Parking.dist = totalDistance;
+		previousPosition = transform.position;	
+	}
+}
