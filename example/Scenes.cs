@@ -158,7 +158,7 @@ public partial class Host {
 		max.AddComponent<AudioSource>();
 		MaxController player = max.AddComponent<MaxController>();
 		player.joystick = joystick;
-		Make("middle", y: 1);
+		Make("middle", max, y: 1);
 		player.cashFall = Make("Cash", hud, false);
 		player.cashFall.AddComponent<Animation>()["coinAnimation"].length = 1;
 		for (int i = 1; i <= 5; i++) {

@@ -142,7 +142,7 @@ namespace UnityEngine {
 
 		public void StartCoroutine(IEnumerator routine) { Engine.StartRoutine(this, routine); }
 		public void StartCoroutine(string methodName) { StartCoroutine((IEnumerator)Engine.Method(GetType(), methodName, false).Invoke(this, null)); }
-		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Later { owner = this, method = methodName, left = time }); }
+		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Later { owner = this, method = methodName, left = time, frame = Engine.frame }); }
 	}
 
 	public class WaitForSeconds {
@@ -165,7 +165,7 @@ namespace UnityEngine {
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
 
-		internal class Later { public MonoBehaviour owner; public string method; public float left; }
+		internal class Later { public MonoBehaviour owner; public string method; public float left; public int frame; }
 		class Routine { public MonoBehaviour owner; public IEnumerator body; public float wait; public int frame; }
 
 		/// <summary>A new start: an empty scene, no stored preferences, the default device.</summary>
@@ -204,7 +204,7 @@ namespace UnityEngine {
 					}
 			}
 			time += Time.deltaTime;
-			foreach (Later later in invokes.ToList()) {
+			foreach (Later later in invokes.Where(i => i.frame < frame).ToList()) {
 				later.left -= Time.deltaTime;
 				if (later.left > 1e-4f) continue;
 				invokes.Remove(later);
