@@ -11,7 +11,7 @@ namespace UnityEngine {
 	}
 
 	/// <summary>Unity's numbers: Rotation casts the platform to int.</summary>
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
 
 	public static class Application {
 		public static RuntimePlatform platform = RuntimePlatform.WindowsEditor;

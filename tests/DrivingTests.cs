@@ -49,20 +49,21 @@ public class DrivingTests : Play {
 	}
 
 	[Fact]
-	public void OnAndroidTheVanSteersByTiltAndTouch() {
+	public void OnAndroidTiltSteersTheVanAndTouchesTurnTheWheel() {
 		Run("platform Android");
 		ToLevel();
-		Run("tilt 0.5", "frames 30");
+		// Around the wheel's centre at (153, 137), anticlockwise: the wheel turns left.
+		Run("tilt 0.5", "touch 193 137 began", "frames 1", "touch 188 157 moved", "frames 1", "touch 173 172 moved", "frames 1",
+			"touch 153 177 moved", "frames 1", "touch 133 172 moved", "frames 26");
 		Assert.InRange(Of<CarControllerV2>("van").steerInput, 0.4f, 0.5f);
-		Run("tilt 0", "frames 60");
-		Run("platform WindowsEditor");
-		Assert.InRange(Of<CarControllerV2>("van").steerInput, 0, 0.01f);
+		Assert.Contains(GUI.drawn, d => d.Contains("turned -"));
+		Run("touch 133 172 ended", "frames 5");
+		Assert.DoesNotContain(GUI.drawn, d => d.Contains("turned"));
 	}
 
 	[Fact]
 	public void SteeringWheelTurnsWithTheMouseAndSpringsBack() {
 		ToLevel();
-		// Around the wheel's centre at (153, 137), anticlockwise: the wheel turns left.
 		Run("mouse 253 137 down", "frames 1", "mouse 251 154 drag", "frames 1", "mouse 244 171 drag", "frames 1", "mouse 232 186 drag", "frames 1", "mouse 217 200 drag", "frames 1");
 		Assert.True(Of<CarControllerV2>("van").steerInput < -0.05f);
 		Assert.Contains(GUI.drawn, d => d.Contains("turned -"));
