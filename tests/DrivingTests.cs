@@ -39,8 +39,9 @@ public class DrivingTests : Play {
 		ToLevel();
 		Run("click van RacePressed", "click van HandBrakePressed", "frames 1");
 		Assert.Equal(30, Wheel("VanFrontLeft").motorTorque);
+		Assert.Equal(25, Wheel("VanRearLeft").brakeTorque, 3);
 		Assert.Equal(25, Wheel("VanRearRight").brakeTorque, 3);
-		Assert.Equal(0, Wheel("VanFrontRight").brakeTorque);
+		Assert.Equal(0, Wheel("VanFrontLeft").brakeTorque + Wheel("VanFrontRight").brakeTorque);
 		Run("click van GearPressed", "click van RaceUp", "click van RacePressed", "click van HandBrakeUp", "click van RightPressed", "frames 1");
 		Assert.Equal(-30, Wheel("VanRearLeft").motorTorque);
 		Assert.Equal("reverseGear", Of<Image>("VanGear").sprite.name);
