@@ -104,13 +104,12 @@ public class CarController : MonoBehaviour {
 			GetCollider (1).brakeTorque = 0;
 			GetCollider (2).brakeTorque = 0;
 			GetCollider (3).brakeTorque = 0;
-			GetCollider (0).motorTorque = power;
-			GetCollider (1).motorTorque = power;
+			GetCollider (0).motorTorque = 0;
+			GetCollider (1).motorTorque = 0;
 			GetCollider (2).motorTorque = power;
 			GetCollider (3).motorTorque = power;
 			
-			// The front wheels already receive power above, so this block writes the same value
-			// again.
+			// Only four-wheel drive gives the front wheels power.
 			if (isFourWheelDrive) {
 				GetCollider (0).motorTorque = power;
 				GetCollider (1).motorTorque = power;

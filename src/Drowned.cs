@@ -29,7 +29,8 @@ public class Drowned : MonoBehaviour
 	}
 
 	void sendMessageNow() {
-	 	 	GameObject.Find("Main Camera").SendMessage("GameOverMessage",3);
+	 	 	if (!GameController.IsGameOver)
+	 	 		GameObject.Find("Main Camera").SendMessage("GameOverMessage",3);
 	
 	}
 }

@@ -42,12 +42,11 @@ public class MaxController : MonoBehaviour {
 		middle.transform.position = new Vector3(transform.position.x,transform.position.y + 1,transform.position.z);
 		if(punchingBool)
 		{
-			// The drawn ray is 0.2 long, but Physics.Raycast without a distance has no length
-			// limit.
+			// The punch reaches as far as the drawn ray, 0.2.
 			Vector3 forward = middle.transform.TransformDirection(Vector3.forward) * 0.2f ;
 			Debug.DrawRay(middle.transform.position, forward, Color.green);
 			ray = new Ray(middle.transform.position,forward);
-			if (Physics.Raycast (ray, out hit)) 
+			if (Physics.Raycast (ray, out hit, forward.magnitude)) 
 			{ 
 				// Each citizen branch is matched by exact collider name; a new citizen needs its
 				// own branch.

@@ -18,7 +18,7 @@ public class MilageCalculator : MonoBehaviour {
 		// Speed in units per second; below 0.7 it counts as standing still.
 		milage = distance / Time.deltaTime;
 		if(milage > 0.7f)
-			totalDistance = totalDistance + milage/3000;
+			totalDistance = totalDistance + distance/3000;
 		Parking.dist = totalDistance;
 		previousPosition = transform.position;	
 	}

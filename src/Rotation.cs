@@ -78,6 +78,7 @@ public class Rotation : MonoBehaviour {
 				}
 				else if (Input.GetAxis("Horizontal")==0) 
 				{
+					if (!Input.GetMouseButton(0)) isMouseUp = true;
 				}
 			
 				if (Input.GetMouseButtonDown(0) ) 
@@ -181,8 +182,7 @@ public class Rotation : MonoBehaviour {
 	
 	void OnDrag(Vector2 touch)
 	{
-		// Uses p1, the previous touch, so each frame's angle lags one sample behind.
-		angle2 = GetAngleOfLineBetweenTwoPoints(new Vector2(stx + steeringRect.width/2,  Screen.height - sty - steeringRect.height/2), p1);		
+		angle2 = GetAngleOfLineBetweenTwoPoints(new Vector2(stx + steeringRect.width/2,  Screen.height - sty - steeringRect.height/2), touch);		
 
 		//Cap it for the time being
 		if(total > 270.0f)

@@ -120,18 +120,19 @@ namespace UnityEngine {
 	}
 
 	public static class Physics {
-		/// <summary>The nearest enabled collider on an active object whose sphere the ray passes
-		/// through; one whose sphere holds the ray's origin is not hit.</summary>
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) {
+		/// <summary>The nearest enabled collider on an active object whose sphere the ray enters
+		/// within maxDistance; one whose sphere holds the ray's origin is not hit.</summary>
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity) {
 			hitInfo = default;
 			Vector3 direction = ray.direction * (1 / ray.direction.magnitude);
 			float nearest = float.MaxValue;
 			foreach (GameObject o in Engine.objects.Where(o => o.activeInHierarchy))
 				foreach (Collider c in o.GetComponents<Collider>().Where(c => c.enabled)) {
 					Vector3 to = c.transform.position - ray.origin;
-					float along = Vector3.Dot(to, direction), square = c.radius * c.radius;
-					if (Vector3.Dot(to, to) > square && along > 0 && along < nearest && Vector3.Dot(to, to) - along * along <= square) {
-						nearest = along;
+					float along = Vector3.Dot(to, direction), square = c.radius * c.radius, aside = Vector3.Dot(to, to) - along * along;
+					float entry = along - (float)Math.Sqrt(Math.Max(square - aside, 0));
+					if (Vector3.Dot(to, to) > square && along > 0 && entry < nearest && entry <= maxDistance && aside <= square) {
+						nearest = entry;
 						hitInfo.collider = c;
 					}
 				}

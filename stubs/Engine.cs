@@ -203,9 +203,10 @@ namespace UnityEngine {
 						Call(script, message);
 					}
 			}
-			time += Time.deltaTime;
+			float step = Time.deltaTime;
+			time += step;
 			foreach (Later later in invokes.Where(i => i.frame < frame).ToList()) {
-				later.left -= Time.deltaTime;
+				later.left -= step;
 				if (later.left > 1e-4f) continue;
 				invokes.Remove(later);
 				Call(later.owner, later.method);

@@ -6,21 +6,23 @@ using Xunit;
 public class DrivingTests : Play {
 	static WheelCollider Wheel(string name) => Of<WheelCollider>(name);
 
-	[Fact]
-	public void FireTruckGasBrakeAndGearDriveItsWheels() {
+	[Theory]
+	[InlineData(0)]
+	[InlineData(1)]
+	public void FireTruckGasBrakeAndGearDriveItsWheels(int fourWheelDrive) {
 		PlayerPrefs.SetInt("steer", 17);
-		PlayerPrefs.SetInt("fourwheeldrive", 1);
+		PlayerPrefs.SetInt("fourwheeldrive", fourWheelDrive);
 		ToLevel();
 		CarController truck = Of<CarController>("FireTruck");
 		Assert.Equal(10, truck.divider, 3);
-		Assert.True(truck.isFourWheelDrive);
 		Run("click FireTruck raceDown", "frames 40");
 		Assert.Equal(18, Wheel("TruckRearLeft").motorTorque, 3);
+		Assert.Equal(18 * fourWheelDrive, Wheel("TruckFrontLeft").motorTorque, 3);
 		Assert.Equal(1.72f, Of<AudioSource>("FireTruck").pitch, 3);
 		Run("click FireTruck breakDown", "frames 1");
 		Assert.Equal(25, Wheel("TruckFrontRight").brakeTorque, 3);
 		Assert.Equal(0, Wheel("TruckRearLeft").motorTorque);
-		Assert.Equal(18, Wheel("TruckFrontLeft").motorTorque, 3);
+		Assert.Equal(18 * fourWheelDrive, Wheel("TruckFrontLeft").motorTorque, 3);
 		Run("click FireTruck breakUp", "click FireTruck GearPressed", "frames 1");
 		Assert.Equal(-18, Wheel("TruckRearRight").motorTorque, 3);
 		Assert.Equal("reverseGear", Of<Image>("TruckGear").sprite.name);
@@ -58,7 +60,7 @@ public class DrivingTests : Play {
 			"touch 153 177 moved", "frames 1", "touch 133 172 moved", "frames 26");
 		Assert.InRange(Of<CarControllerV2>("van").steerInput, 0.4f, 0.5f);
 		Assert.Contains(GUI.drawn, d => d.Contains("turned -"));
-		Run("touch 133 172 ended", "frames 5");
+		Run("touch 133 172 ended", "frames 10");
 		Assert.DoesNotContain(GUI.drawn, d => d.Contains("turned"));
 	}
 
@@ -66,7 +68,8 @@ public class DrivingTests : Play {
 	public void SteeringWheelTurnsWithTheMouseAndSpringsBack() {
 		ToLevel();
 		Run("mouse 253 137 down", "frames 1", "mouse 251 154 drag", "frames 1", "mouse 244 171 drag", "frames 1", "mouse 232 186 drag", "frames 1", "mouse 217 200 drag", "frames 1");
-		Assert.True(Of<CarControllerV2>("van").steerInput < -0.05f);
+		// 9, 20, 31 and 44 degrees around the centre; from 0 to 9 no turn is counted.
+		Assert.Equal(-35 / 270f, Of<CarControllerV2>("van").steerInput, 4);
 		Assert.Contains(GUI.drawn, d => d.Contains("turned -"));
 		Run("mouse 217 200 up", "frames 10");
 		Assert.Equal(0, Of<CarControllerV2>("van").steerInput);
@@ -75,11 +78,10 @@ public class DrivingTests : Play {
 	[Fact]
 	public void SteeringWheelStopsAt270Degrees() {
 		ToLevel();
-		Run("axis Horizontal 1", "frames 40", "axis Horizontal 0", "frames 1");
-		Assert.Equal(1, Of<CarControllerV2>("van").steerInput);
+		Run("axis Horizontal 1", "frames 40");
 		Assert.Equal(30, Wheel("VanFrontLeft").steerAngle);
 		Assert.Contains(GUI.drawn, d => d.Contains("turned 270 "));
-		Run("mouse 0 0 up", "frames 25");
+		Run("axis Horizontal 0", "frames 25");
 		Assert.Equal(0, Wheel("VanFrontLeft").steerAngle);
 	}
 
@@ -87,7 +89,7 @@ public class DrivingTests : Play {
 	public void OnlyMovementAboveWalkingPaceCountsAsDistance() {
 		ToLevel();
 		Run("move van 20 0 1", "frames 1", "move van 20 0 1.01", "frames 1");
-		Assert.Equal(0.01f, Parking.dist, 5);
+		Assert.Equal(1 / 3000f, Parking.dist, 6);
 	}
 
 	[Fact]

@@ -20,7 +20,9 @@ public class FootAndAdsTests : Play {
 	[Fact]
 	public void PunchKillsTheCitizenInFrontAndPaysAfterTheCoins() {
 		ToLevel();
-		Run("click Max punching", "frames 1");
+		Run("click Max punching", "frames 20");
+		Assert.True(Active("citizen1"));
+		Run("move citizen1 0 1 0.6", "click Max punching", "frames 1");
 		Assert.False(Active("citizen1"));
 		Assert.True(Active("citizen1Dead(Clone)") && Active("Cash"));
 		Assert.Equal(Object("citizen1").transform.position, Object("citizen1Dead(Clone)").transform.position);

@@ -61,7 +61,7 @@ public class LevelTests : Play {
 	[Fact]
 	public void WinningShowsTimeDistanceAndScoreAndRaisesTheLevels() {
 		ToLevel();
-		Run("frames 89", "move van 20 0 1", "frames 1", $"click {Camera} GameOverMessage 1");
+		Run("frames 89", "move van 20 0 30", "frames 1", $"click {Camera} GameOverMessage 1");
 		Assert.Equal("0 : 3", Of<Text>("TimeText").text);
 		Assert.Equal("0.01Km", Of<Text>("DistanceText").text);
 		Assert.Equal("1000", Of<Text>("ScoreText").text);
