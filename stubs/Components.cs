@@ -122,7 +122,7 @@ namespace UnityEngine {
 	public static class Physics {
 		/// <summary>The nearest enabled collider on an active object whose sphere the ray enters
 		/// within maxDistance; one whose sphere holds the ray's origin is not hit.</summary>
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity) {
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) {
 			hitInfo = default;
 			Vector3 direction = ray.direction * (1 / ray.direction.magnitude);
 			float nearest = float.MaxValue;
