@@ -4,12 +4,12 @@ public class CameraSwitch : MonoBehaviour {
 
 	RaycastHit hit;
 	Ray ray;
-	static public bool flag;
+	static public bool innerCamOn;
 
 	public GameObject innerCam;
 	// Use this for initialization
 	void Start () {
-		flag = false;
+		innerCamOn = false;
 	}
 
 	// Update is called once per frame
@@ -17,18 +17,18 @@ public class CameraSwitch : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Toggles the inner camera only during active, unpaused play. flag is static, so every
-	/// instance shares it, and Start resets it.
+	/// Toggles the inner camera only during active, unpaused play. innerCamOn is static, so
+	/// every instance shares it, and Start resets it.
 	/// </summary>
 	public void cameraChange() {
 		if(!GameController.IsGameOver && GameController.IsGamePaused == false) {
-			if(flag == false){
-				flag = true;
+			if(innerCamOn == false){
+				innerCamOn = true;
 				innerCam.SetActive(true);
 			}			
 			else {
 				innerCam.gameObject.SetActive(false);
-				flag = false;
+				innerCamOn = false;
 			}
 		}
 	}

@@ -13,7 +13,7 @@ public class Inputmanager : MonoBehaviour {
 	public Sprite ForwardGear;
 	public Sprite ReverseGear;
 	public Image GearRenderer;
-	bool Flag;
+	bool isReverseGear;
 	public Parking parkedVan;
 
 	
@@ -36,12 +36,12 @@ public class Inputmanager : MonoBehaviour {
 		}
 
 	/// <summary>
-	/// Flag true means reverse. The gear is read only when the button is pressed, so a gear change
-	/// while holding takes effect on the next press.
+	/// The gear is read only when the button is pressed, so a gear change while holding takes
+	/// effect on the next press.
 	/// </summary>
 	public void RacePressed()
 	{
-		if(!Flag) {
+		if(!isReverseGear) {
 			car.motorInput = 1;
 		} else {
 			car.motorInput = -1;
@@ -59,13 +59,13 @@ public class Inputmanager : MonoBehaviour {
 
 
 
-		if(!Flag) {
+		if(!isReverseGear) {
 			GearRenderer.sprite = ReverseGear ;
-			Flag = true;
+			isReverseGear = true;
 		}
 		else {
 			GearRenderer.sprite = ForwardGear;
-			Flag = false;
+			isReverseGear = false;
 		}
 	}
 

@@ -21,7 +21,7 @@ public class MainMenuScene : MonoBehaviour {
 	private AndroidJavaClass jc;
 	public Image soundButton;
 	public Sprite soundOn,soundOff;
-	bool loud;
+	bool muted;
 
 	// Use this for initialization
 	void Start () {
@@ -114,16 +114,16 @@ public class MainMenuScene : MonoBehaviour {
 	public void SoundSwitch()
 	{
 		audio.PlayOneShot(click);
-		// loud true means muted: the "on" sprite is paired with volume 0.
-		if(!loud)
+		// The "on" sprite is paired with volume 0.
+		if(!muted)
 		{
-			loud = true;
+			muted = true;
 			soundButton.sprite = soundOn;
-			Camera.main.GetComponent<AudioSource>().volume = 0;;
+			Camera.main.GetComponent<AudioSource>().volume = 0;
 		}
 		else
 		{
-			loud = false;
+			muted = false;
 			soundButton.sprite = soundOff;
 			Camera.main.GetComponent<AudioSource>().volume = 0.75f;
 		}
