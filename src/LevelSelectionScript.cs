@@ -29,24 +29,22 @@ public class LevelSelectionScript : MonoBehaviour {
 		}
 		unlocklevel = PlayerPrefs.GetInt("levels");
 		SetLock();
-		temp = 0;
 	}
 	
 	// Update is called once per frame
 	void Update () {}
 
-	public void CheckLevelIslocked(int temp)
+	public void CheckLevelIslocked(int levelIndex)
 	{
 		audio.PlayOneShot(touch);
 		// Level indices below the stored unlock count are playable; scene index is the level index
 		// plus 4.
-		if(temp < unlocklevel)
+		if(levelIndex < unlocklevel)
 		{
 			Loading.SetActive(true);
-			Application.LoadLevel(temp + 4);
+			Application.LoadLevel(levelIndex + 4);
 		}
 	}
-	int temp;
 	public void SetLock()
 	{
 		// Locks from the unlock count upward are shown; a count above locks.Length shows none.
@@ -60,9 +58,8 @@ public class LevelSelectionScript : MonoBehaviour {
 		// The loop body always breaks, so only level 0 is ever checked.
 		for(i =0;i<Levels.Length;i++)
 		{
-			temp = i;
 			audio.PlayOneShot(touch);
-			CheckLevelIslocked(temp);
+			CheckLevelIslocked(i);
 			break;
 		}
 	

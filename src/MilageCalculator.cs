@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class MilageCalculator : MonoBehaviour {
 	
 	private Vector3 previousPosition;
-	private float milage;
+	private float speed;
 	private float totalDistance;
 	public Text text;
 	// Use this for initialization
@@ -16,8 +16,8 @@ public class MilageCalculator : MonoBehaviour {
 	void Update () {
 		float distance = Vector3.Distance(previousPosition, transform.position);
 		// Speed in units per second; below 0.7 it counts as standing still.
-		milage = distance / Time.deltaTime;
-		if(milage > 0.7f)
+		speed = distance / Time.deltaTime;
+		if(speed > 0.7f)
 			totalDistance = totalDistance + distance/3000;
 		Parking.dist = totalDistance;
 		previousPosition = transform.position;	

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class ObjectiveText : MonoBehaviour {
 	private string[] objectives;
 	public Text objtext;
-	string temp;
+	string objective;
 	// Use this for initialization
 	public GameObject help,okButton;
 	void Start () 
@@ -24,7 +24,7 @@ public class ObjectiveText : MonoBehaviour {
 		};
 		// Level scenes start at build index 4, so scene 4 shows the first message; ten messages
 		// cover scenes 4 to 13.
-		temp = objectives[Application.loadedLevel -4];
+		objective = objectives[Application.loadedLevel -4];
 		counter = 0;
 		StartCoroutine(delaytext());
 	}
@@ -41,9 +41,9 @@ public class ObjectiveText : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(0.1f);
 		// Stops early if the component is disabled, still going on to the OK button.
-		if(counter < temp.Length && this.enabled)
+		if(counter < objective.Length && this.enabled)
 		{
-			objtext.text = objtext.text + temp[counter];
+			objtext.text = objtext.text + objective[counter];
 			counter++;
 			StartCoroutine(delaytext());
 		}
