@@ -16,7 +16,7 @@ public class GameController : MonoBehaviour {
 	Sprite crashed;
 	Sprite timesUp;
 	Button pausebutton;
-	Timer t;
+	Timer timer;
 	public static int[] TimerPerlevel;
 	AudioSource audiosource;
 	AudioClip win;
@@ -48,8 +48,7 @@ public class GameController : MonoBehaviour {
 		IsGamePaused = false;
 		pausebutton = PauseButton.GetComponent<Button>();
 
-		GameObject T = new GameObject("Timer");
-		t = T.AddComponent<Timer>();
+		timer = new GameObject("Timer").AddComponent<Timer>();
 		// One limit per level. Scene 4 is level 1, so 15 entries cover scenes 4 to 18. A scene
 		// index below 4 throws on the next line.
 		TimerPerlevel = new int[]{150,150,150,150,150,150,150,150,150,150,150,150,150,150,150};
@@ -108,9 +107,9 @@ public class GameController : MonoBehaviour {
 	}
 
 	Timer createTimer( int time) {
-		 t.SetTimeDuration(time);
-		 t.Start();
-	     return t;
+		 timer.SetTimeDuration(time);
+		 timer.Start();
+	     return timer;
 	 	 }
 	
 	/// <summary>
@@ -133,7 +132,7 @@ public class GameController : MonoBehaviour {
 		{
 			IsGameOver = true;
 			Time.timeScale = 0;
-			t.pause();
+			timer.pause();
 			Createdialoge(null);
 			audio.PlayOneShot(win);
 			GameControls.SetActive(false);
@@ -147,7 +146,7 @@ public class GameController : MonoBehaviour {
 			audio.PlayOneShot (failed);
 			IsGameOver = true;
 			Time.timeScale = 0;
-			t.pause();
+			timer.pause();
 			Createdialoge(timesUp);
 			GameControls.SetActive(false);
 			showads = false;
@@ -158,7 +157,7 @@ public class GameController : MonoBehaviour {
 			audio.PlayOneShot (failed);
 			IsGameOver = true;
 			Time.timeScale = 0;
-			t.pause();
+			timer.pause();
 			Createdialoge(crashed);
 			GameControls.SetActive(false);
 			showads = false;
@@ -167,14 +166,14 @@ public class GameController : MonoBehaviour {
 		
 	}
 
-	void Createdialoge(Sprite obj) {
-		if(obj == null) {
+	void Createdialoge(Sprite image) {
+		if(image == null) {
 			GameOverDialoge.SetActive(true);
 			// Seconds come from PlayerPrefs. For example, 135 shows "2 : 15", and 65 shows "1 : 5"
 			// because seconds are not zero-padded.
-			float t = PlayerPrefs.GetInt("Seconds");
-			int minutes = (int)t/60;
-			int seconds = (int)t%60;
+			int played = PlayerPrefs.GetInt("Seconds");
+			int minutes = played/60;
+			int seconds = played%60;
 			TimeGameOver.GetComponent<Text>().text = minutes.ToString() + " : " + seconds.ToString();
 			distance.GetComponent<Text>().text = Parking.dist.ToString("F2") +"Km";
 			ScoreGameOver.GetComponent<Text>().text = ScoreCalculator().ToString();
@@ -193,14 +192,14 @@ public class GameController : MonoBehaviour {
 		}
 		else {
 			GameOverDialoge.SetActive(true);
-			float t = PlayerPrefs.GetInt("Seconds");
-			int minutes = (int)t/60;
-			int seconds = (int)t%60;
+			int played = PlayerPrefs.GetInt("Seconds");
+			int minutes = played/60;
+			int seconds = played%60;
 			TimeGameOver.GetComponent<Text>().text = minutes.ToString() + " : " + seconds.ToString();
 			distance.GetComponent<Text>().text = Parking.dist.ToString("F2") +"Km";
 			// A failure shows the stored total unchanged. Only a win adds to it.
 			ScoreGameOver.GetComponent<Text>().text = PlayerPrefs.GetInt("Score").ToString();
-			GameOverImage.GetComponent<Image>().sprite = obj;
+			GameOverImage.GetComponent<Image>().sprite = image;
 			Nextbutton.SetActive(false);
 		}
 
@@ -208,9 +207,9 @@ public class GameController : MonoBehaviour {
 	
 	int ScoreCalculator() {
 		// Each win adds 1000 to the stored total. A stored 0 becomes 1000.
-		int i = (PlayerPrefs.GetInt("Score") == 0)?1000:  PlayerPrefs.GetInt("Score") +1000;
-		PlayerPrefs.SetInt("Score",i);
-		return i;
+		int score = (PlayerPrefs.GetInt("Score") == 0)?1000:  PlayerPrefs.GetInt("Score") +1000;
+		PlayerPrefs.SetInt("Score",score);
+		return score;
 	}
 
 	public void hideObjective(){
