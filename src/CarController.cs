@@ -35,7 +35,7 @@ public class CarController : MonoBehaviour {
 		// Divider comes from the saved "steer" value, which defaults to 19: 170 / 19 ≈ 8.95. A
 		// stored 0 gives infinity.
 		divider = 170f / PlayerPrefs.GetInt ("steer", 19);
-		isFourWheelDrive = (PlayerPrefs.GetInt ("fourwheeldrive") == 1) ? true : false;
+		isFourWheelDrive = PlayerPrefs.GetInt ("fourwheeldrive") == 1;
 		sound_carIdle = (AudioClip)Resources.Load ("Sounds/carSound", typeof(AudioClip));
 		carIdle_audio = transform.gameObject.AddComponent<AudioSource> ();
 		carIdle_audio.clip = sound_carIdle;

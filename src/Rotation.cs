@@ -58,8 +58,6 @@ public class Rotation : MonoBehaviour {
 	{
 		if (!isPaused) 
 		{
-			int iPhoneTouch = Input.touchCount;
-			
 			// Platform values 0 and 7 take mouse and keyboard input, every other platform uses
 			// touches.
 			if(Platform ==0 || Platform ==7)
@@ -101,7 +99,7 @@ public class Rotation : MonoBehaviour {
 			}
 			else
 			{
-				if (iPhoneTouch == 0) 
+				if (Input.touchCount == 0) 
 				{
 					OnUp();
 				}
@@ -236,7 +234,7 @@ public class Rotation : MonoBehaviour {
 		float xDiff = p2.x - p1.x;
 		float yDiff = p2.y - p1.y;
 		// 57.295776 converts radians to degrees; result lies in -180..180.
-		return (float)(Mathf.Atan2(yDiff, xDiff)*57.295776f);
+		return Mathf.Atan2(yDiff, xDiff)*57.295776f;
 	}
 	
 	
