@@ -9,7 +9,6 @@ public class Inputmanager : MonoBehaviour {
 	public GameObject Left;
 	public GameObject Right;
 	float smoothspeed;
-	Vector3 temp;
 	public Sprite ForwardGear;
 	public Sprite ReverseGear;
 	public Image GearRenderer;
@@ -28,8 +27,7 @@ public class Inputmanager : MonoBehaviour {
 			// deltaTime. Because it writes steerInput every frame, it overrides button steering
 			// there.
 			if(Application.platform == RuntimePlatform.Android) {
-				temp  = Input.acceleration;
-				smoothspeed = Mathf.Lerp(smoothspeed,temp.x,Time.deltaTime*3f);
+				smoothspeed = Mathf.Lerp(smoothspeed,Input.acceleration.x,Time.deltaTime*3f);
 				car.steerInput = smoothspeed;
 			}
 
