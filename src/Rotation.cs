@@ -58,9 +58,8 @@ public class Rotation : MonoBehaviour {
 	{
 		if (!isPaused) 
 		{
-			// Platform values 0 and 7 take mouse and keyboard input, every other platform uses
-			// touches.
-			if(Platform ==0 || Platform ==7)
+			// The editors take mouse and keyboard input, every other platform uses touches.
+			if(Platform ==(int)RuntimePlatform.OSXEditor || Platform ==(int)RuntimePlatform.WindowsEditor)
 			{
 				if (Input.GetAxis("Horizontal")>0) 
 				{
