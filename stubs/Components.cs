@@ -130,7 +130,7 @@ namespace UnityEngine {
 				foreach (Collider c in o.GetComponents<Collider>().Where(c => c.enabled)) {
 					Vector3 to = c.transform.position - ray.origin;
 					float along = Vector3.Dot(to, direction), square = c.radius * c.radius, aside = Vector3.Dot(to, to) - along * along;
-					float entry = along - (float)Math.Sqrt(Math.Max(square - aside, 0));
+					float entry = along - MathF.Sqrt(Math.Max(square - aside, 0));
 					if (Vector3.Dot(to, to) > square && along > 0 && entry < nearest && entry <= maxDistance && aside <= square) {
 						nearest = entry;
 						hitInfo.collider = c;
